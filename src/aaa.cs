@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class aaa : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (PlayerPrefs.GetInt("!!!!") == 1)
+        {
+            this.gameObject.SetActive(false);
+        }
+    }
+}
