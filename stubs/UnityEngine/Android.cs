@@ -1,0 +1,43 @@
+// Stand-in for Unity's Android bridge and for the game's Android activity, the Java side with its
+// ad and billing services, which can't run here. The activity records each call in order.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        public virtual void Call(string methodName, params object[] args)
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className)
+        {
+        }
+
+        // The only static the scripts read is com.unity3d.player.UnityPlayer.currentActivity.
+        public T GetStatic<T>(string fieldName)
+        {
+            return (T)(object)new AndroidActivity();
+        }
+    }
+
+    public sealed class AndroidActivity : AndroidJavaObject
+    {
+        public static readonly List<string> Calls = new List<string>();
+
+        public override void Call(string methodName, params object[] args)
+        {
+            string call = methodName + "(" + string.Join(", ", args) + ")";
+            Debug.Log("Android: " + call);
+            Calls.Add(call);
+        }
+    }
+}
