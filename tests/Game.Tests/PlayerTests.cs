@@ -14,6 +14,7 @@ public class PlayerTests
         Console.SetOut(output);
         PlayerPrefs.DeleteAll();
         AndroidActivity.Calls.Clear();
+        AndroidActivity.Paid = false;
         Player.Start();
     }
 
@@ -25,6 +26,12 @@ public class PlayerTests
     static bool Shown(string name)
     {
         return GameObject.Find(name) != null;
+    }
+
+    static void ReloadMenu()
+    {
+        Application.LoadLevel("MainMenu");
+        Run("wait 0.1");
     }
 
     // Into Level<level> through the beginner mode's start button and the loading screen.
@@ -176,5 +183,69 @@ public class PlayerTests
         Run("Play", "wait 1");
         // -40 degrees a second about y: the tap's frame, then a second of 30 frames.
         Assert.Equal(360 - 40 * 31 / 30f, GameObject.Find("Gun1").transform.eulerAngles.y, 0.01f);
+    }
+
+    // The Android activity's answers.
+
+    [Fact]
+    public void AWeaponUnlocksOnlyWhenPaid()
+    {
+        Run("Play", "Weapon2", "Video2");
+        WeaponManager.instance.BuyWeapon3();
+        Assert.Equal(new[] { "VDWeapon(1)", "BuyWeapon(2)" }, AndroidActivity.Calls.GetRange(2, 2));
+        Assert.Equal(0, PlayerPrefs.GetInt(Constant._Weapon2) + PlayerPrefs.GetInt(Constant._Weapon3));
+        Assert.True(Shown("Video2") && !Shown("Next"));
+
+        AndroidActivity.Paid = true;
+        WeaponManager.instance.BuyWeapon3();
+        Run("Video2");
+        Assert.Equal(1, PlayerPrefs.GetInt(Constant._Weapon3));
+        Assert.True(!Shown("Video2") && !Shown("Buy2") && Shown("Next"));
+        ReloadMenu();
+        Run("Play", "Weapon2");
+        Assert.Equal(2, PlayerPrefs.GetInt(Constant._Weapon));
+        Assert.True(Shown("Next"));
+    }
+
+    [Fact]
+    public void PaidMode2OpensItAndNextGoesPastLevel3()
+    {
+        AndroidActivity.Paid = true;
+        Run("Play", "Next", "BuyMode2");
+        Assert.Equal(1, PlayerPrefs.GetInt("!!!!"));
+        Assert.True(Shown("mode2") && !Shown("BuyMode2") && !Shown("VideoMode2") && !Shown("Badge"));
+
+        ReloadMenu();
+        PlayerPrefs.SetInt(Constant._LevelCompleted, 3);
+        Enter(3);
+        Run("win", "Next");
+        Assert.Equal("Level4", Engine.Scene);
+    }
+
+    [Fact]
+    public void GengduoCallBack2UnlocksAllWeaponsAndTurnsTheVideosOff()
+    {
+        AndroidActivity.UnitySendMessage("CallBackManager", "GengduoCallBack2", "");
+        Assert.Equal(3, PlayerPrefs.GetInt(Constant._Weapon2) + PlayerPrefs.GetInt(Constant._Weapon3) + PlayerPrefs.GetInt(Constant._Weapon4));
+        // Even a weapon locked again shows no video button now.
+        PlayerPrefs.SetInt(Constant._Weapon4, 0);
+        Run("Play", "Weapon4");
+        Assert.False(Shown("Video4"));
+    }
+
+    [Fact]
+    public void GiftAnswersPayOnlyOnSuccessAndCloseTheGift()
+    {
+        AndroidActivity.UnitySendMessage("mmManager", "GiftBegin_CallBack", "0");
+        AndroidActivity.UnitySendMessage("mmManager", "GiftPlay_CallBack", "1");
+        Assert.Equal(1000f, PlayerPrefs.GetFloat(Constant._Cash));
+        Assert.False(Shown("Gift_Begin_obj") || Shown("Gift_Play_obj"));
+    }
+
+    [Fact]
+    public void BuDanAndGengduoAreAskedOnceARun()
+    {
+        ReloadMenu();
+        Assert.Equal(new[] { "BuDan()", "Gengduo()" }, AndroidActivity.Calls);
     }
 }
