@@ -135,8 +135,7 @@ public class GameController : MonoBehaviour {
             // Replay branch: the next scene is the selected level plus one, e.g. Level2 leads to
             // Level3.
             PlayerPrefs.SetInt(Constant._LevelSelected, Slevel);
-            Slevel = Slevel + 1;
-            levelName = "Level" + Slevel;
+            levelName = "Level" + (Slevel + 1);
         }
         print(levelName);
         

@@ -168,6 +168,20 @@ public class PlayerTests
     }
 
     [Fact]
+    public void AReplayedWinSavesTheLevelThatNextLoads()
+    {
+        PlayerPrefs.SetInt(Constant._LevelCompleted, 3);
+        Enter(1);
+        Run("win", "Next");
+        Assert.Equal("Level2", Engine.Scene);
+        Assert.Equal(2, PlayerPrefs.GetInt(Constant._LevelSelected));
+        Run("win");
+        Assert.Equal(3, PlayerPrefs.GetInt(Constant._LevelCompleted));
+        Run("Next");
+        Assert.Equal("Level3", Engine.Scene);
+    }
+
+    [Fact]
     public void FailShowsItsPanelAdAndSoundOnce()
     {
         Enter(1);
