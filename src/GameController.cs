@@ -171,7 +171,7 @@ public class GameController : MonoBehaviour {
             print("buyLevel");
         
             print(levelName);
-            Slevel = Slevel + 1;
+            if (!levelName.Equals("MainMenu")) Slevel = Slevel + 1;
             PlayerPrefs.SetInt(Constant._LevelSelected, Slevel);
             AudioManager.__Instant.AM_OnButtonClick();
             SceneManager.LoadScene(levelName);     

@@ -234,6 +234,15 @@ public class PlayerTests
         Enter(3);
         Run("win", "Next");
         Assert.Equal("Level4", Engine.Scene);
+
+        // After the last level the selection stays on a level that exists.
+        PlayerPrefs.SetInt(Constant._LevelCompleted, 10);
+        ReloadMenu();
+        Enter(10);
+        Run("win", "Next");
+        Assert.Equal("MainMenu", Engine.Scene);
+        Run("Play", "Next", "Beginner", "Start", "wait 1");
+        Assert.Equal("Level10", Engine.Scene);
     }
 
     [Fact]
