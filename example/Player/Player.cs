@@ -172,7 +172,7 @@ public static class Player
         Tap("Advanced", mm.lPanel, mm.gaojiLevel);
         mm.buyMode2 = Tap("BuyMode2", mm.lPanel, mm.BuyMode2);
         mm.vDMode2 = Tap("VideoMode2", mm.lPanel, mm.VDMode2);
-        Obj("Badge", mm.lPanel).AddComponent<aaa>();
+        Obj("Badge", mm.lPanel).AddComponent<HideWhenMode2Bought>();
         Tap("Back", mm.lPanel, mm.BackWeaponPanel);
 
         mm.mode1 = Obj("mode1", null, false);

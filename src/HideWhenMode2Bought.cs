@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class aaa : MonoBehaviour {
+public class HideWhenMode2Bought : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
