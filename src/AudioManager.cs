@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the button, win and fail sounds; the scripts reach it through __Instant.
+/// Plays the button, win and fail sounds; the scripts reach it through instance.
 /// </summary>
 public class AudioManager : MonoBehaviour {
 
-    public static AudioManager __Instant;
+    public static AudioManager instance;
     public AudioSource audioSource;
     public AudioClip buttonClick;
     public AudioClip gameComplete;
@@ -13,7 +13,7 @@ public class AudioManager : MonoBehaviour {
 
 	void Awake () 
 	{
-        __Instant = this;
+        instance = this;
 	}
 
     public void AM_OnButtonClick() {

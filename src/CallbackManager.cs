@@ -70,9 +70,9 @@ public class CallBackManager : MonoBehaviour
     {
         PlayerPrefs.SetInt("!!!!", 1);
 
-        if (AudioManager.__Instant != null)
+        if (AudioManager.instance != null)
         {
-            AudioManager.__Instant.AM_OnButtonClick();
+            AudioManager.instance.AM_OnButtonClick();
         }
 
         if (mmManager.instance != null)

@@ -58,14 +58,14 @@ public class GameController : MonoBehaviour {
         // The load is deferred, so the lines below still run this frame.
         Application.LoadLevel(Application.loadedLevel);
         pausePanel.SetActive(false);
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
     }
 
     public void OnResume() {
         Time.timeScale = 1;
         Constant.gamepause = false;
         pausePanel.SetActive(false);
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
     }
     
     public void OnPause() {
@@ -81,12 +81,12 @@ public class GameController : MonoBehaviour {
         }
         Constant.gamepause = true;
         pausePanel.SetActive(true);
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
        
     }
     public void MainMenu() {
         Application.LoadLevel("MainMenu");
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
     }
     
     public void OnComplete()
@@ -105,7 +105,7 @@ public class GameController : MonoBehaviour {
         gCompletePanel.SetActive(true);
         mainPanel.SetActive(false);
         Time.timeScale = 0;
-        AudioManager.__Instant.AM_OnGameComplete();
+        AudioManager.instance.AM_OnGameComplete();
         // Every win pays 600, replays too: 1200 saved becomes 1800.
         float tempc = 600;
         PlayerPrefs.SetFloat(Constant._Cash, PlayerPrefs.GetFloat(Constant._Cash) + tempc);
@@ -158,7 +158,7 @@ public class GameController : MonoBehaviour {
            
             gFailPanel.SetActive(true);
             mainPanel.SetActive(false);
-            AudioManager.__Instant.AM_OnGameFail();
+            AudioManager.instance.AM_OnGameFail();
             failHandled = true;
         }
     }
@@ -173,7 +173,7 @@ public class GameController : MonoBehaviour {
             print(levelName);
             if (!levelName.Equals("MainMenu")) Slevel = Slevel + 1;
             PlayerPrefs.SetInt(Constant._LevelSelected, Slevel);
-            AudioManager.__Instant.AM_OnButtonClick();
+            AudioManager.instance.AM_OnButtonClick();
             SceneManager.LoadScene(levelName);     
         }
         else
@@ -186,14 +186,14 @@ public class GameController : MonoBehaviour {
             {
                 Slevel = Slevel + 1;
                 PlayerPrefs.SetInt(Constant._LevelSelected, Slevel);
-                AudioManager.__Instant.AM_OnButtonClick();
+                AudioManager.instance.AM_OnButtonClick();
                 SceneManager.LoadScene(levelName);
             }
             else if (levelName.Equals("Level3"))
             {
                 Slevel = Slevel + 1;
                 PlayerPrefs.SetInt(Constant._LevelSelected, Slevel);
-                AudioManager.__Instant.AM_OnButtonClick();
+                AudioManager.instance.AM_OnButtonClick();
                 SceneManager.LoadScene(levelName);
             }
             else

@@ -42,7 +42,7 @@ public class LevelManager : MonoBehaviour {
         {
             temVal = val;
 
-            AudioManager.__Instant.AM_OnButtonClick();
+            AudioManager.instance.AM_OnButtonClick();
             PlayerPrefs.SetInt(Constant._LevelSelected, val);
         }
         else
@@ -54,7 +54,7 @@ public class LevelManager : MonoBehaviour {
 
     public void Ok()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
 
         dialog.SetActive(false);
     }

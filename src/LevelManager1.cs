@@ -42,14 +42,14 @@ public class LevelManager1 : MonoBehaviour {
 		{
 			temVal = val;
 
-			AudioManager.__Instant.AM_OnButtonClick();
+			AudioManager.instance.AM_OnButtonClick();
 			PlayerPrefs.SetInt(Constant._LevelSelected, val);
 		}
 	}
 	
 	public void Ok()
 	{
-		AudioManager.__Instant.AM_OnButtonClick();
+		AudioManager.instance.AM_OnButtonClick();
 		
 		dialog.SetActive(false);
 	}

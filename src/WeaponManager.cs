@@ -105,7 +105,7 @@ public class WeaponManager : MonoBehaviour {
         {
             case 1:
                 Weapon[index - 1].SetActive(true);
-                AudioManager.__Instant.AM_OnButtonClick();
+                AudioManager.instance.AM_OnButtonClick();
                 if (PlayerPrefs.GetInt(Constant._Weapon1) == 1)
                 {
                     PlayerPrefs.SetInt(Constant._Weapon, 1);
@@ -125,7 +125,7 @@ public class WeaponManager : MonoBehaviour {
                 break;
             case 2:
                 Weapon[index - 1].SetActive(true);
-                AudioManager.__Instant.AM_OnButtonClick();
+                AudioManager.instance.AM_OnButtonClick();
                 chose[0].SetActive(false);
                 chose[1].SetActive(true);
                 chose[2].SetActive(false);
@@ -146,7 +146,7 @@ public class WeaponManager : MonoBehaviour {
                 break;
             case 3:
                 Weapon[index - 1].SetActive(true);
-                AudioManager.__Instant.AM_OnButtonClick();
+                AudioManager.instance.AM_OnButtonClick();
                 chose[0].SetActive(false);
                 chose[1].SetActive(false);
                 chose[2].SetActive(true);
@@ -166,7 +166,7 @@ public class WeaponManager : MonoBehaviour {
                 break;
             case 4:
                 Weapon[index - 1].SetActive(true);
-                AudioManager.__Instant.AM_OnButtonClick();
+                AudioManager.instance.AM_OnButtonClick();
                 chose[0].SetActive(false);
                 chose[1].SetActive(false);
                 chose[2].SetActive(false);

@@ -108,13 +108,13 @@ public class mmManager : MonoBehaviour {
 
     public void Yes()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         Application.Quit();
 
     }
     public void No()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         exitPanel.SetActive(false);
     }
 
@@ -147,33 +147,33 @@ public class mmManager : MonoBehaviour {
     //Screens
     public void Play()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         wPanel.SetActive(true);
         mPanel.SetActive(false);
     }
     public void MoreFun()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         Application.OpenURL(Constant.__MoreApp);
 
     }
     public void RateUs()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         Application.OpenURL(Constant.__RateUs);
 
     }
 
     public void MoveLevelPanel()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         wPanel.SetActive(false);
         lPanel.SetActive(true);
     }
 
     public void MoveLoadingPanel()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         lPanel.SetActive(false);
         Loading.SetActive(true);
     }
@@ -182,41 +182,41 @@ public class mmManager : MonoBehaviour {
 
     public void BackMainMenu()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         wPanel.SetActive(false);
         mPanel.SetActive(true);
     }
 
     public void BackWeaponPanel()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         wPanel.SetActive(true);
         lPanel.SetActive(false);
     }
     public void BackModeSelection1()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         lPanel.SetActive(true);
         mode1.SetActive(false);
     }
 
     public void BackModeSelection2()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         lPanel.SetActive(true);
         mode2.SetActive(false);
     }
 
     public void chujiLevel()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         mode1.SetActive(true);
         lPanel.SetActive(false);
     }
 
     public void gaojiLevel()
     {
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.instance.AM_OnButtonClick();
         mode2.SetActive(true);
         lPanel.SetActive(false);
     }
