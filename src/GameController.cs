@@ -19,9 +19,9 @@ public class GameController : MonoBehaviour {
     private int levelCount;
 
     private string levelName;
-    private float Minuts;
+    private float Minutes;
     private float Hours;
-    private float Secont;
+    private float Seconds;
     public float totalTime;
 
 
@@ -107,8 +107,7 @@ public class GameController : MonoBehaviour {
         Time.timeScale = 0;
         AudioManager.instance.AM_OnGameComplete();
         // Every win pays 600, replays too: 1200 saved becomes 1800.
-        float tempc = 600;
-        PlayerPrefs.SetFloat(Constant._Cash, PlayerPrefs.GetFloat(Constant._Cash) + tempc);
+        PlayerPrefs.SetFloat(Constant._Cash, PlayerPrefs.GetFloat(Constant._Cash) + 600);
         Slevel = PlayerPrefs.GetInt(Constant._LevelSelected);
         int tempCompleted = PlayerPrefs.GetInt(Constant._LevelCompleted);
         // Progress moves only when the won level equals the completed count, e.g. completed 3,
@@ -208,10 +207,10 @@ public class GameController : MonoBehaviour {
     }
     private void CalculateTime()
     {
-        // These are running totals, not clock fields: 125 gives Minuts about 2.08 and Secont 5.
-        Minuts = totalTime / 60;
-        Hours = Minuts / 60;
-        Secont = totalTime % 60;
+        // These are running totals, not clock fields: 125 gives Minutes about 2.08 and Seconds 5.
+        Minutes = totalTime / 60;
+        Hours = Minutes / 60;
+        Seconds = totalTime % 60;
        
     }
 }
