@@ -51,6 +51,6 @@ public class Constant : MonoBehaviour {
     /// </summary>
     public static bool gamepause = false;
     public static bool gameover = false;
-    public static bool gameComeplete = false;
+    public static bool gameComplete = false;
 	
 }

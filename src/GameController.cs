@@ -43,7 +43,7 @@ public class GameController : MonoBehaviour {
 
         Constant.gameover = false;
         Constant.gamepause = false;
-        Constant.gameComeplete = false;
+        Constant.gameComplete = false;
 	}
 	
 	// Update is called once per frame
